@@ -131,7 +131,7 @@ namespace WISERuleUtility
                     ret = UdpHelper.USearch_Init(54321);
                     if (ret != 0)
                     {
-                        msg = TextHelper.GetString("Label.SearchInitialFailed");
+                        msg = TextHelper.GetString("SearchInitialFailed");
                         this.UdpStatusText = string.Format(msg, ret.ToString());
                         return;
                     }
@@ -395,8 +395,8 @@ namespace WISERuleUtility
             }
             else
             {
-                string title = TextHelper.GetString("Title.InfoDialog");
-                string msg = TextHelper.GetString("Info.SelectDeviceForConnection");
+                string title = TextHelper.GetString("InfoDialog");
+                string msg = TextHelper.GetString("SelectServer");
                 MessageBox.Show(msg, title, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }

@@ -62,13 +62,13 @@ namespace PowerMeterUtility.Helps
 		public static extern int USearch_GetCount();
 
 		/// <summary>	查詢區域網路查詢結果.
-		/// 		* NodeIndex的有效Index範圍為: 0  ... USearch_GetCount()-1
+		/// 		* NodeIndex的有效Index範圍為: 1 ... USearch_GetCount()
 		///		* 其餘入出資料為 C-style.
 		///		* sName為模組預設裝置名稱, 看來有用
 		///		* sAlias為模組別名, 使用者可自行命名, 或改名. (如sName如"PM"或"FB")
 		///		* iDHCP=0: 為static IP; iDHCP=1: dynamic IP.
 		/// </summary>
-		/// <param name="NodeIndex">[IN] Index範圍為: 0 ... USearch_GetCount()-1 </param>
+		/// <param name="NodeIndex">[IN] Index範圍為: 1 ... USearch_GetCount() </param>
 		/// <param name="sName">[OUT] sName為模組預設裝置名稱, 看來有用</param>
 		/// <param name="sAlias">[OUT] 模組別名 </param>
 		/// <param name="sIP">[OUT] IP </param>
@@ -91,7 +91,7 @@ namespace PowerMeterUtility.Helps
 
 		/// <summary>
 		/// 	設定指定模組的Network設定.<br />
-		///		NodeIndex的有效Index範圍為: 0  ... USearch_GetCount()-1.<br />
+		///		NodeIndex的有效Index範圍為: 1 ... USearch_GetCount().<br />
 		///		其餘入出資料為 C-style.<br />
 		///		sAlias為模組別名,使用者可自行命名,或改名不要忘了sAlias要是unique.<br />
 		///		iDHCP=0為static IP;iDHCP=1為dynamic IP.

@@ -29,7 +29,7 @@ namespace WISERuleUtility.Helps
 		private TextBox macTextBox;
 		private Label macLabel;
 		/// <summary>
-		/// Index into the latest broadcast result, from 0 to USearch_GetCount()-1; a new search
+		/// Index into the latest broadcast result, from 1 to USearch_GetCount(); a new search
 		/// before OK can make it point at another module.
 		/// </summary>
 		private int udpSelectedIndex = 0;
