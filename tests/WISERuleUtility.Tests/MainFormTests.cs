@@ -1,6 +1,5 @@
 using System.Globalization;
 using System.Threading;
-using System.Windows.Forms;
 using WISERuleUtility.PluginCore.Localization;
 using Xunit;
 
