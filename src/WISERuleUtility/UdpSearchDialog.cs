@@ -52,9 +52,10 @@ namespace WISERuleUtility
         {
             // The search starts from the constructor, before the form is shown, so
             // Proc_SearchDevice and UdpStatusText reach the controls through Invoke when
-            // InvokeRequired.
+            // InvokeRequired. The handle is created first, as InvokeRequired is false without it.
             autoSearchThread = new Thread(this.Proc_SearchDevice);
             Thread.Sleep(200);
+            CreateHandle();
             autoSearchThread.Start();
             lvwColumnSorter = new ListViewColumnSorter();
             this.listView_udp.ListViewItemSorter = lvwColumnSorter;
@@ -403,9 +404,9 @@ namespace WISERuleUtility
 
         private void UdpSearchDialog_FormClosed(object sender, FormClosedEventArgs e)
         {
-            // Waits up to 500 ms for the auto-search thread. If it is still running, the session
-            // is torn down here instead.
-            if (!autoSearchThread.Join(500))
+            // Waits up to 500 ms for the auto-search thread and aborts it if it is still running.
+            // The session is torn down here too unless OK or Cancel has done it already.
+            if (!autoSearchThread.Join(500) || UdpHelper.IsUdpInited)
             {
                 try
                 {

@@ -59,12 +59,18 @@ namespace WISERuleUtility.Tests
         /// </summary>
         public void OpenSearchDialog(Action<UdpSearchDialog> script)
         {
+            Drive(() => Find<Button>(Main, "btn_communication").PerformClick(), () => script(WaitFor(() => OpenForm<UdpSearchDialog>())));
+        }
+
+        /// <summary>Runs show, which opens modal windows, on this thread and the script on a second.</summary>
+        public void Drive(Action show, Action script)
+        {
             Exception failure = null;
             Thread driver = new Thread(() =>
             {
                 try
                 {
-                    script(WaitFor(() => OpenForm<UdpSearchDialog>()));
+                    script();
                 }
                 catch (Exception e)
                 {
@@ -73,8 +79,15 @@ namespace WISERuleUtility.Tests
                 }
             });
             driver.Start();
-            Find<Button>(Main, "btn_communication").PerformClick();
-            driver.Join();
+            try
+            {
+                show();
+            }
+            finally
+            {
+                // Should show fail, the script may still be waiting on this thread.
+                while (!driver.Join(50)) Application.DoEvents();
+            }
             if (failure != null) throw new Exception("The dialog script failed.", failure);
         }
 

@@ -1,8 +1,10 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using WISERuleUtility.Helps;
 using WISERuleUtility.PluginCore.Localization;
@@ -178,6 +180,48 @@ namespace WISERuleUtility.Tests
                     Assert.Equal(Modules, session.SearchResult(dialog, 3));
                     session.Click(dialog, "btn_Cancel");
                 });
+            }
+        }
+
+        [Fact]
+        public void Configuration_of_an_index_the_search_did_not_find_says_DeviceNotFound_and_closes()
+        {
+            using (ProgramSession session = new ProgramSession(withModules: false))
+            using (ConfigServerDialog config = new ConfigServerDialog())
+            {
+                bool closed = false;
+                session.Drive(() =>
+                {
+                    config.SetProject(4);
+                    config.ShowDialog();
+                    closed = true;
+                }, () =>
+                {
+                    Assert.Equal(TextHelper.GetString("DeviceNotFound"), session.DismissMessageBox());
+                    session.WaitUntil(() => closed);
+                });
+                Assert.False(config.PropertiesChanged);
+            }
+        }
+
+        [Fact]
+        public void The_search_started_before_the_dialog_is_shown_sets_the_status_on_the_window_thread()
+        {
+            using (ProgramSession session = new ProgramSession())
+            using (UdpSearchDialog dialog = new UdpSearchDialog())
+            {
+                List<int> threads = new List<int>();
+                ToolStripItem status = ProgramSession.Find<StatusStrip>(dialog, "udpStatusStrip").Items["toolStripStatusLabel_udp"];
+                status.TextChanged += (sender, e) => { lock (threads) threads.Add(Thread.CurrentThread.ManagedThreadId); };
+                // The search sets the status within a second, while the dialog is not yet shown.
+                Thread.Sleep(1000);
+                session.Drive(() => dialog.ShowDialog(), () =>
+                {
+                    session.SearchResult(dialog, 3);
+                    session.Click(dialog, "btn_Cancel");
+                });
+                Assert.NotEmpty(threads);
+                Assert.All(threads, thread => Assert.Equal(Thread.CurrentThread.ManagedThreadId, thread));
             }
         }
 

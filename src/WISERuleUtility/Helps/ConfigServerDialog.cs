@@ -85,7 +85,9 @@ namespace WISERuleUtility.Helps
 			{
 				string sResultMsg = TextHelper.GetString("DeviceNotFound");
 				System.Windows.Forms.MessageBox.Show(this, sResultMsg, "Error Message", MessageBoxButtons.OK);
-				this.Close();
+				// Closing the form before it is shown would dispose it, and the caller's ShowDialog
+				// would throw, so it closes as soon as it loads.
+				this.Load += (sender, e) => this.Close();
 			}
 			else
 			{
