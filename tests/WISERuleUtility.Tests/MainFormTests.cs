@@ -1,5 +1,6 @@
 using System.Globalization;
 using System.Threading;
+using System.Windows.Forms;
 using WISERuleUtility.PluginCore.Localization;
 using Xunit;
 
@@ -9,7 +10,7 @@ namespace WISERuleUtility.Tests
     {
         static string ButtonText(MainForm form)
         {
-            return form.Controls.Find("btn_communication", true)[0].Text;
+            return ProgramSession.Find<Button>(form, "btn_communication").Text;
         }
 
         [Fact]
