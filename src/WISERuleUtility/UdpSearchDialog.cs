@@ -101,7 +101,7 @@ namespace WISERuleUtility
         /// </summary>
         private void Proc_SearchDevice()
         {
-            int ret, findModuleCount, showedModuleCount, scanTimeOutCount;
+            int ret, findModuleCount, idlePassCount, scanTimeOutCount;
             string msg;
             try
             {
@@ -154,11 +154,11 @@ namespace WISERuleUtility
                 }
 
                 // findModuleCount is the number of modules already shown, and module indexes are
-                // 1-based. scanTimeOutCount is never reset, and showedModuleCount counts idle
-                // passes since the last new module.
+                // 1-based. scanTimeOutCount is never reset, and idlePassCount counts the passes
+                // since the last new module.
                 findModuleCount = 0;
                 scanTimeOutCount = 0;
-                showedModuleCount = 0;
+                idlePassCount = 0;
                 // The loop ends in one of three ways. It stops after the fourth pass that sees a
                 // state other than 1, or after 51 passes (about 5 s) with no new module, or when
                 // reading a module fails.
@@ -172,7 +172,7 @@ namespace WISERuleUtility
                         findModuleCount++;
                         // A newly found module restarts the idle window, so a steady trickle of
                         // replies keeps the scan alive.
-                        showedModuleCount = 0;
+                        idlePassCount = 0;
                         ret = DisplayFoundModule(findModuleCount);
                         if (ret < 0)
                         {
@@ -198,8 +198,8 @@ namespace WISERuleUtility
 
                     if (count == findModuleCount)
                     {
-                        showedModuleCount++;
-                        if (showedModuleCount > 50) break;
+                        idlePassCount++;
+                        if (idlePassCount > 50) break;
                     }
                 }
                 UdpHelper.USearch_BroadcastStop();
