@@ -141,7 +141,7 @@ namespace WISERuleUtility
                 UdpHelper.USearch_SetOptions(3000UL, 0);
                 Thread.Sleep(100);
                 msg = TextHelper.GetString("SearchAvailableDevice");
-                this.UdpStatusText = string.Format(msg);
+                this.UdpStatusText = msg;
                 // A negative result means the broadcast failed. The flag is cleared so the next
                 // search re-initialises the session.
                 ret = UdpHelper.USearch_BroadcastStart("255.255.255.255", 57188, "LANNOTRA7188E,00\r");
@@ -165,8 +165,7 @@ namespace WISERuleUtility
                 while (true)
                 {
                     // count found modules
-                    int count = 0;
-                    count = UdpHelper.USearch_GetCount();
+                    int count = UdpHelper.USearch_GetCount();
                     if (findModuleCount < count)
                     {
                         findModuleCount++;
