@@ -72,14 +72,14 @@ namespace WISERuleUtility.Helps
 			int iDHCP = 0;
 			// Capacities are the output buffer sizes: 20 fits a dotted address (up to 15
 			// characters) or a hyphenated MAC (17) plus the terminator.
-			StringBuilder sbDevce_name = new StringBuilder(30);
+			StringBuilder sbDevice_name = new StringBuilder(30);
 			StringBuilder sbAlias = new StringBuilder(30);
 			StringBuilder sbIP = new StringBuilder(20);
 			StringBuilder sbMask = new StringBuilder(20);
 			StringBuilder sbGate = new StringBuilder(20);
 			StringBuilder sbMac = new StringBuilder(20);
 
-			int iData = UdpHelper.USearch_GetModuleInfo(udpSelectedIndex, sbDevce_name, sbAlias,
+			int iData = UdpHelper.USearch_GetModuleInfo(udpSelectedIndex, sbDevice_name, sbAlias,
 			   sbIP, sbMask, sbGate, sbMac, ref iDHCP);
 			if (iData < 0)
 			{
@@ -91,7 +91,7 @@ namespace WISERuleUtility.Helps
 			}
 			else
 			{
-				string sDevice_name = sbDevce_name.ToString();
+				string sDevice_name = sbDevice_name.ToString();
 				string sAlias = sbAlias.ToString();
 				string sIP = sbIP.ToString();
 				string sMask = sbMask.ToString();
